@@ -28,7 +28,11 @@ namespace UnityEngine.InputSystem
 
         public TValue ReadValue<TValue>() where TValue : struct => (TValue)(object)Value;
 
-        public bool IsPressed() => MathF.Sqrt(Value.x * Value.x + Value.y * Value.y) > 0.5f;
+        public bool IsPressed()
+        {
+            var value = Value;
+            return MathF.Sqrt(value.x * value.x + value.y * value.y) > 0.5f;
+        }
 
         public CompositeSyntax AddCompositeBinding(string composite) => new(this);
 
