@@ -77,11 +77,11 @@ namespace UnityEngine
         internal static void Step()
         {
             var boxes = Boxes();
+            var bounds = boxes.Select(Bounds).ToArray();
             for (var a = 0; a < boxes.Length; a++)
                 for (var b = a + 1; b < boxes.Length; b++)
                 {
-                    var (lowA, highA) = Bounds(boxes[a]);
-                    var (lowB, highB) = Bounds(boxes[b]);
+                    var ((lowA, highA), (lowB, highB)) = (bounds[a], bounds[b]);
                     var touching = Enumerable.Range(0, 3).All(i => lowA[i] < highB[i] && lowB[i] < highA[i])
                         && (boxes[a].GetComponent<Rigidbody>() != null || boxes[b].GetComponent<Rigidbody>() != null);
                     if (!touching) contacts.Remove((boxes[a], boxes[b]));
