@@ -88,7 +88,8 @@ public static class Scene
         new GameObject("Spawner").AddComponent<enemyCreater>();
     }
 
-    static GameObject Place(GameObject o, float x, float z)
+    /// <summary>Puts an object at (x, 8.6, z), the height that the scene's objects stand at.</summary>
+    public static GameObject Place(GameObject o, float x, float z)
     {
         o.transform.position = new Vector3(x, 8.6f, z);
         return o;

@@ -37,11 +37,7 @@ public class JobTests
         return new Vector3((float)(Math.Cos(p) * Math.Sin(y)), (float)Math.Sin(p), (float)(Math.Cos(p) * Math.Cos(y)));
     }
 
-    static GameObject Place(GameObject o, float x, float z)
-    {
-        o.transform.position = new Vector3(x, 8.6f, z);
-        return o;
-    }
+    static GameObject Place(GameObject o, float x, float z) => Scene.Place(o, x, z);
 
     static GameObject Clone(float x, float z) => Place(UnityEngine.Object.Instantiate(Find("enemy")), x, z);
 
