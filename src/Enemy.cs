@@ -54,8 +54,6 @@ public class Enemy : MonoBehaviour
                 GameObject hitObject = hit.transform.gameObject;
                if (hitObject.name == "Capsule")
                 {
-                    // A later ray that hits something else sets chasing back to false, so the last
-                    // ray with a hit decides.
                     chasing = true;
                     target = hitObject.transform.position;
                     // LookAt also tilts the enemy toward the target's height.
@@ -63,8 +61,6 @@ public class Enemy : MonoBehaviour
                     temp1 = transform.forward*speed;
                     transform.position = Vector3.MoveTowards(transform.position, target, .01f);
                 }
-
-                else{ chasing = false;}
                 temp = hit.point;
             }
         }

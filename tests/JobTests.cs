@@ -186,6 +186,11 @@ public class JobTests
         Run(10);
         Near(N.Vector3.Normalize((N.Vector3)player.position - (N.Vector3)enemy.position), enemy.forward);
         Assert.InRange(before - N.Vector3.Distance(player.position, enemy.position), 0.099, 0.101);
+        // A later ray of the fan hits a wall: the player is still in sight.
+        Place(Find("ColaMachine"), -195, -6);
+        before = N.Vector3.Distance(player.position, enemy.position);
+        Run(10);
+        Assert.InRange(before - N.Vector3.Distance(player.position, enemy.position), 0.099, 0.101);
     }
 
     [Fact]
