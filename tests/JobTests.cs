@@ -149,6 +149,16 @@ public class JobTests
         Run(1, Click);
         Assert.NotNull(Find("enemy(Clone)"));
         Assert.Equal("Score:2", Text("score"));
+        // A handler enabled again still fires one shot a click, and the score goes on.
+        var handler = Find("Gun").GetComponent<shootHandler>();
+        handler.enabled = false;
+        handler.enabled = true;
+        Run(1);
+        Clone(-188, 1);
+        Clone(-188, 3);
+        Run(1, Click);
+        Assert.Equal("Score:3", Text("score"));
+        Assert.Equal(2, Host.Objects.Count(o => o.name == "enemy(Clone)"));
     }
 
     [Fact]

@@ -8,6 +8,7 @@ namespace WeldeTra
         [SerializeField] FlashLight flashController;
 
         private Rotation inputScheme;
+        private FlashLight toggle;
 
         private void Awake()
         {
@@ -16,8 +17,8 @@ namespace WeldeTra
         }
         private void OnEnable()
         {
-            // Creates a throwaway FlashLight only to subscribe the toggle; it is never kept.
-            new FlashLight(inputScheme.Camera.Ability,flashController);
+            // Creates a FlashLight only to subscribe the toggle, once, on the first enable.
+            if (toggle is null) toggle = new FlashLight(inputScheme.Camera.Ability,flashController);
 
         }
     }

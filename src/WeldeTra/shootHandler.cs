@@ -17,11 +17,12 @@ namespace WeldeTra
 
         private void OnEnable()
         {
-           // Every enable subscribes one more fire handler to the Shoot action.
-           shooting shoot1=new shooting(inputScheme.Camera.Shoot,shootController);
+           // Subscribes the fire handler to the Shoot action once, on the first enable.
+           if (shoot1 is null) shoot1=new shooting(inputScheme.Camera.Shoot,shootController);
         }
 
         private Rotation inputScheme;
+        private shooting shoot1;
     }
 
     public class shooting:MonoBehaviour
