@@ -100,7 +100,7 @@ public class PlayerMove : MonoBehaviour
                 health = 100;
                 Text hp1 = GameObject.Find("hp").GetComponent<Text>();
                 hp1.text = "Health:" + health.ToString();
-                Destroy(GameObject.Find("med"));
+                Destroy(collision.gameObject);
             }
             
         }
