@@ -12,12 +12,11 @@ public class Enemy : MonoBehaviour
     private Vector3 objectPosition;
     private float cosVisionLimit;
 
-    Vector3 temp;
-    Vector3 temp1;
+    Vector3 hitPoint;
+    Vector3 movement;
     bool chasing;
     bool temp4;
     float time;
-    float a;
     Rigidbody rb;
     Vector3 target;
     float turning = 0;
@@ -38,9 +37,9 @@ public class Enemy : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        temp1.x = 0;
-        temp1.y = 0;
-        temp1.z = 0;
+        movement.x = 0;
+        movement.y = 0;
+        movement.z = 0;
         time += Time.deltaTime;
         // Reset each frame so chasing only lasts while a ray still sees the target.
         chasing = false;
@@ -58,10 +57,10 @@ public class Enemy : MonoBehaviour
                     target = hitObject.transform.position;
                     // LookAt also tilts the enemy toward the target's height.
                     transform.LookAt(target);
-                    temp1 = transform.forward*speed;
+                    movement = transform.forward*speed;
                     transform.position = Vector3.MoveTowards(transform.position, target, .01f);
                 }
-                temp = hit.point;
+                hitPoint = hit.point;
             }
         }
        // Wandering: shorter 6-unit rays steer away from anything that is not the target.
@@ -87,7 +86,7 @@ public class Enemy : MonoBehaviour
             // Move straight for three seconds, then reset the timer and maybe start a new turn.
             if(time < 3)
             {
-                temp1.y = 0;
+                movement.y = 0;
                 float step = speed * Time.deltaTime;
                 // Turning counts whole frames, one degree each, so a random value of up to 89
                 // gives at most 89 degrees.
@@ -96,19 +95,18 @@ public class Enemy : MonoBehaviour
                     turning--;
                     transform.Rotate(new Vector3(0,-1f,0),Space.Self);
                 }
-                temp1 = transform.forward * speed;
-                transform.position = Vector3.MoveTowards(transform.position, transform.position + temp1, step);
+                movement = transform.forward * speed;
+                transform.position = Vector3.MoveTowards(transform.position, transform.position + movement, step);
             }
             else{time = 0;  
                     if(turning == 0)
                     {
-                        a =Random.Range(0,90);
-                        turning = a;  
+                        turning = Random.Range(0,90);
                     }
                 }
         }
         //debug lines for better visions
-        temp1 = Vector3.zero;
+        movement = Vector3.zero;
         // Only draws in the Scene view; the fan here differs slightly in length and offsets from
         // the rays actually cast.
         Vector3 forward = transform.TransformDirection(Vector3.forward) * 20;
