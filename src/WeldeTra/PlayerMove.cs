@@ -10,7 +10,7 @@ namespace WeldeTra
 /// </summary>
 public class PlayerMove : MonoBehaviour
     {
-        private Vector3 temp1;
+        private Vector3 movement;
         [SerializeField]
         private Transform playerToMove;
         [SerializeField]
@@ -60,15 +60,15 @@ public class PlayerMove : MonoBehaviour
                     {
                         speed = originalSpeed;
                     }
-            temp1 = CamOri.right * moveAction.ReadValue<Vector2>().x * speed
+            movement = CamOri.right * moveAction.ReadValue<Vector2>().x * speed
                         + CamOri.forward * moveAction.ReadValue<Vector2>().y * speed;
             // Flattening keeps a pitched camera from moving the player up or down.
-            temp1.y = 0;
+            movement.y = 0;
             
             float step = speed * Time.deltaTime;
-            // Each tick moves at most speed * deltaTime, so temp1 only sets the direction. At
+            // Each tick moves at most speed * deltaTime, so movement only sets the direction. At
             // speed 5 with a 0.02 s step, that is 0.1 units.
-            transform.position = Vector3.MoveTowards(transform.position, transform.position + temp1, step);
+            transform.position = Vector3.MoveTowards(transform.position, transform.position + movement, step);
             
             transform.rotation = CamOri.rotation;
             
@@ -82,8 +82,8 @@ public class PlayerMove : MonoBehaviour
                 Debug.Log("hithit");
                 health -= 1;
                 // This needs a scene object named "hp" that has a Text component.
-                Text hp1 = GameObject.Find("hp").GetComponent<Text>();
-                hp1.text = "Health:" + health.ToString();
+                Text hpText = GameObject.Find("hp").GetComponent<Text>();
+                hpText.text = "Health:" + health.ToString();
 
                 // At zero health the player is moved to the fixed respawn point and refilled to
                 // 100 in the same hit.
@@ -91,15 +91,15 @@ public class PlayerMove : MonoBehaviour
                     {
                       transform.position = new Vector3(-188f, 8.6f, -4f);
                       health = 100;
-                        hp1.text = "Health:" + health.ToString();
+                        hpText.text = "Health:" + health.ToString();
                     }
                 
             }
             if (collision.gameObject.name == "med")
             {
                 health = 100;
-                Text hp1 = GameObject.Find("hp").GetComponent<Text>();
-                hp1.text = "Health:" + health.ToString();
+                Text hpText = GameObject.Find("hp").GetComponent<Text>();
+                hpText.text = "Health:" + health.ToString();
                 Destroy(collision.gameObject);
             }
             
