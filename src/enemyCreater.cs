@@ -17,15 +17,15 @@ public class enemyCreater : MonoBehaviour
         Countdown -= Time.deltaTime;
         if(Countdown < 0)
         {
-            GameObject temp = Instantiate(GameObject.Find("enemy"));
+            GameObject enemy = Instantiate(GameObject.Find("enemy"));
             // Integer range excludes the maximum, giving -2 to 1, so each spawn point is picked
             // half the time.
-            int yep = Random.Range(-2,2);
-            Debug.Log(yep);
-            if(yep < 0)
-            {temp.transform.position =new Vector3(-188, 8.5f, 130);}
-            else if (yep >= 0)
-            {temp.transform.position =new Vector3(-188, 8.5f, -136);}
+            int pick = Random.Range(-2,2);
+            Debug.Log(pick);
+            if(pick < 0)
+            {enemy.transform.position =new Vector3(-188, 8.5f, 130);}
+            else if (pick >= 0)
+            {enemy.transform.position =new Vector3(-188, 8.5f, -136);}
             Countdown = 10;
         }
     }
