@@ -18,11 +18,11 @@ namespace WeldeTra
         private void OnEnable()
         {
            // Subscribes the fire handler to the Shoot action once, on the first enable.
-           if (shoot1 is null) shoot1=new shooting(inputScheme.Camera.Shoot,shootController);
+           if (shooter is null) shooter=new shooting(inputScheme.Camera.Shoot,shootController);
         }
 
         private Rotation inputScheme;
-        private shooting shoot1;
+        private shooting shooter;
     }
 
     public class shooting:MonoBehaviour
@@ -40,8 +40,8 @@ namespace WeldeTra
         private Transform player;
         shooting shoot;
         private int score;
-        bool fire1;
-        Ray raser;
+        bool firing;
+        Ray gunRay;
         bool hit1=false;
         public shooting(InputAction ability,shooting shoot)
         {
@@ -57,14 +57,14 @@ namespace WeldeTra
         }
         void Update()
         {
-            raser=new Ray(transform.position, transform.forward);
-            // While the left button is held, fire1 stays set, so the flash restarts every 0.15 s.
+            gunRay=new Ray(transform.position, transform.forward);
+            // While the left button is held, firing stays set, so the flash restarts every 0.15 s.
             if (Mouse.current.leftButton.isPressed)
             {
-                fire1=true;
+                firing=true;
                 Debug.Log("pressed");
             }
-            if (fire1==true)
+            if (firing==true)
             {
                 Countdown-=Time.deltaTime;
 
@@ -80,7 +80,7 @@ namespace WeldeTra
                 {
                     GameObject.Find("gunFire").GetComponent<Light>().enabled=false;
                     Countdown=0.15f;
-                    fire1=false;
+                    firing=false;
 
                 }
             }
@@ -89,27 +89,27 @@ namespace WeldeTra
         }
         private void fire(InputAction.CallbackContext obj)
         {
-            GameObject cube2=GameObject.Find("Capsule");
+            GameObject capsule=GameObject.Find("Capsule");
             // The shot is aimed from the object named "Capsule", not from this component's
             // transform.
-            Ray ray=new Ray(cube2.transform.position, cube2.transform.forward);
-            fire1=true;
+            Ray ray=new Ray(capsule.transform.position, capsule.transform.forward);
+            firing=true;
            
             // Only the first collider within 50 units along the ray is considered.
-            if (Physics.Raycast(ray, out RaycastHit hitted, 50))
+            if (Physics.Raycast(ray, out RaycastHit hit, 50))
             {
                 // Only instantiated enemy copies add to the score.
-                if (hitted.transform.gameObject.name == ("enemy(Clone)"))
+                if (hit.transform.gameObject.name == "enemy(Clone)")
                                 {
                                     this.score++;
-                                    Destroy(hitted.transform.gameObject);
-                                    GameObject.Find("score").GetComponent<Text>().text=("Score:"+this.score.ToString());
+                                    Destroy(hit.transform.gameObject);
+                                    GameObject.Find("score").GetComponent<Text>().text="Score:"+this.score.ToString();
                                     
                                 }
                 // A hit ColaMachine is destroyed without changing the score.
-                if (hitted.transform.gameObject.name=="ColaMachine")
+                if (hit.transform.gameObject.name=="ColaMachine")
                 {
-                    Destroy(hitted.transform.gameObject);
+                    Destroy(hit.transform.gameObject);
                 }
             }
         }
