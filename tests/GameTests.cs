@@ -9,12 +9,12 @@ using N = System.Numerics;
 // The stand-in's scene is static: one test at a time, each with a fresh scene.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job, through the example's scene, as the player would play it.</summary>
-public class JobTests
+/// <summary>One test for each thing the player can do, through the example's scene, as the player would play it.</summary>
+public class GameTests
 {
     const string W = "<Keyboard>/w", F = "<Keyboard>/f", Click = "<Mouse>/leftButton", Delta = "<Mouse>/delta";
 
-    public JobTests() => Scene.Load();
+    public GameTests() => Scene.Load();
 
     static GameObject Find(string name) => GameObject.Find(name);
     static string Text(string name) => Find(name).GetComponent<Text>().text;
